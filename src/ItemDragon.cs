@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ItemDragon : MonoBehaviour {
+	public Sprite[] item;
+}
