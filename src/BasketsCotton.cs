@@ -109,7 +109,7 @@ public class BasketsCotton : MonoBehaviour, ISetUpFlicker
             // The ray is 1 unit long along -z, so only decay colliders right under the drop point
             // are hit.
             int layerMask = 1 << LayerMask.NameToLayer("DecayTooth");
-            RaycastHit2D hit = Physics2D.Raycast(curPosition, Vector2.back, 1f, layerMask);
+            RaycastHit2D hit = Physics2D.Raycast(curPosition, Vector3.back, 1f, layerMask);
 
             if(hit.collider != null)
             {
