@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from a reset engine, keeps the lines it prints, and fails on a script's exception.
+public abstract class EngineTest : IDisposable
+{
+    protected readonly List<string> lines = new List<string>();
+
+    protected EngineTest()
+    {
+        Driver.Reset();
+        Driver.Output = lines.Add;
+    }
+
+    public void Dispose()
+    {
+        Assert.DoesNotContain(lines, line => line.StartsWith("exception"));
+    }
+}
