@@ -59,6 +59,11 @@ namespace UnityEngine
         // Unloads every object not kept by DontDestroyOnLoad, then builds the scene; its scripts start next frame.
         public static void Load(string scene)
         {
+            if (!scenes.ContainsKey(scene))
+            {
+                Output("no scene " + scene);
+                return;
+            }
             Output("scene " + scene);
             foreach (Transform root in roots.ToList())
             {
@@ -281,6 +286,7 @@ namespace UnityEngine
             bool wasBuilding = building;
             building = true;
             GameObject copy = Clone(original, null, map);
+            copy.name += "(Clone)";
             foreach (Component c in Tree(copy).SelectMany(g => g.components))
             {
                 foreach (FieldInfo field in Fields(c.GetType()))
