@@ -65,9 +65,8 @@ public class ChooseDragon : MonoBehaviour
         }
 
 
-        // Next is hidden when the index reaches Length - 2, one before the last dragon, so the
-        // last one is never reached with this button.
-        if (dragonCurrent == dragon.Length - 2)
+        // Next is hidden at the last dragon, as Back is at the first.
+        if (dragonCurrent == dragon.Length - 1)
         {
             btnNext.SetActive(false);
         }
