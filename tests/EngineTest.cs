@@ -20,4 +20,23 @@ public abstract class EngineTest : IDisposable
     {
         Assert.DoesNotContain(lines, line => line.StartsWith("exception"));
     }
+
+    // A user's commands to Play, one a line.
+    protected static void Do(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Commands.Run(command);
+        }
+    }
+
+    protected static GameObject Find(string name)
+    {
+        return Driver.Find(name);
+    }
+
+    protected static T Find<T>(string name)
+    {
+        return Driver.Find(name).GetComponent<T>();
+    }
 }
