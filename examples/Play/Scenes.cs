@@ -10,6 +10,7 @@ public static class Scenes
         Driver.Register("Menu", MenuScene.Build);
         Driver.Register("Home", HomeScene.Build);
         Driver.Register("Choose Dragon", ChooseDragonScene.Build);
+        Driver.Register("Spa", SpaScene.Build);
     }
 
     public static readonly string[] DragonNames = System.Enum.GetNames(typeof(TypeDragonSelected));
