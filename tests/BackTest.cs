@@ -4,6 +4,7 @@ public class BackTest : EngineTest
 {
     [Theory]
     [InlineData("Spa")]
+    [InlineData("Dentist")]
     public void BackLoadsHome(string scene)
     {
         Program.Start(scene);

@@ -11,6 +11,7 @@ public static class Scenes
         Driver.Register("Home", HomeScene.Build);
         Driver.Register("Choose Dragon", ChooseDragonScene.Build);
         Driver.Register("Spa", SpaScene.Build);
+        Driver.Register("Dentist", DentistScene.Build);
     }
 
     public static readonly string[] DragonNames = System.Enum.GetNames(typeof(TypeDragonSelected));

@@ -108,9 +108,9 @@ public static class SpaScene
         return perfume;
     }
 
-    public static GameObject Effect(string name, GameObject parent)
+    public static GameObject Effect(string name, GameObject parent, bool active = false)
     {
-        GameObject effect = Make(name, parent, 0, 0, false);
+        GameObject effect = Make(name, parent, 0, 0, active);
         effect.AddComponent<ParticleSystem>();
         return effect;
     }
