@@ -5,6 +5,7 @@ public class BackTest : EngineTest
     [Theory]
     [InlineData("Spa")]
     [InlineData("Dentist")]
+    [InlineData("DressUp")]
     public void BackLoadsHome(string scene)
     {
         Program.Start(scene);

@@ -12,6 +12,7 @@ public static class Scenes
         Driver.Register("Choose Dragon", ChooseDragonScene.Build);
         Driver.Register("Spa", SpaScene.Build);
         Driver.Register("Dentist", DentistScene.Build);
+        Driver.Register("DressUp", DressUpScene.Build);
     }
 
     public static readonly string[] DragonNames = System.Enum.GetNames(typeof(TypeDragonSelected));
