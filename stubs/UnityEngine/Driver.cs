@@ -112,15 +112,17 @@ namespace UnityEngine
         {
             frame++;
             time += Time.deltaTime;
-            List<MonoBehaviour> scripts = Scripts();
-            foreach (MonoBehaviour script in scripts)
+            // A script that a Start shows starts in the same frame.
+            List<MonoBehaviour> fresh;
+            while ((fresh = Scripts().Where(s => !s.started && Live(s)).ToList()).Count > 0)
             {
-                if (!script.started && Live(script))
+                foreach (MonoBehaviour script in fresh)
                 {
                     script.started = true;
                     Call(script, "Start");
                 }
             }
+            List<MonoBehaviour> scripts = Scripts();
             Physics2D.Step();
             input?.Invoke();
             foreach (MonoBehaviour script in scripts)
