@@ -34,7 +34,7 @@ public class Fountain : MonoBehaviour {
     IEnumerator StartRain()
     {
         // Throws if no dragon has subscribed.
-        ManagerDelegate.fire();
+        ManagerDelegate.blowingWater();
         yield return new WaitForSeconds(0.3f);
         rain1.Play();
         touchCurrent++;
