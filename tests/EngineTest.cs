@@ -18,7 +18,8 @@ public abstract class EngineTest : IDisposable
 
     public void Dispose()
     {
-        Assert.DoesNotContain(lines, line => line.StartsWith("exception"));
+        string exception = lines.Find(line => line.StartsWith("exception"));
+        Assert.True(exception == null, exception);
     }
 
     // A user's commands to Play, one a line.

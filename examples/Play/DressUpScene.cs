@@ -63,14 +63,15 @@ public static class DressUpScene
         return sprites;
     }
 
-    // The nine dragons, hidden, each with ManagerDragon and its hidden parts.
-    public static GameObject[] Dragons(GameObject parent)
+    // The nine dragons, hidden, each with ManagerDragon and its hidden parts; rig adds what comes before the parts.
+    public static GameObject[] Dragons(GameObject parent, Action<GameObject> rig = null)
     {
         GameObject[] dragon = new GameObject[DragonNames.Length];
         for (int d = 0; d < dragon.Length; d++)
         {
             string name = "Dragon" + DragonNames[d];
             dragon[d] = Make(name, parent, 0, 0, false);
+            rig?.Invoke(dragon[d]);
             ManagerDragon manager = dragon[d].AddComponent<ManagerDragon>();
             manager.items = new GameObject[Parts.Length];
             for (int i = 0; i < Parts.Length; i++)

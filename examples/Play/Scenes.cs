@@ -13,6 +13,7 @@ public static class Scenes
         Driver.Register("Spa", SpaScene.Build);
         Driver.Register("Dentist", DentistScene.Build);
         Driver.Register("DressUp", DressUpScene.Build);
+        Driver.Register("Show", ShowScene.Build);
     }
 
     public static readonly string[] DragonNames = System.Enum.GetNames(typeof(TypeDragonSelected));
