@@ -2,103 +2,97 @@
 using System;
 using System.Collections.Generic;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class Time
 {
-    public static class Time
+    public static float timeScale = 1;
+    public static float time => (float)Driver.time;
+    public static float deltaTime => Driver.FrameTime * timeScale;
+}
+
+public static class Input
+{
+    // Set by the host, in screen units (which are world units here).
+    public static Vector3 mousePosition { get; set; }
+}
+
+// The one camera maps screen and world one to one.
+public class Camera
+{
+    public static Camera main { get; } = new Camera();
+
+    public Vector3 WorldToScreenPoint(Vector3 position) => position;
+    public Vector3 ScreenToWorldPoint(Vector3 position) => position;
+}
+
+// Kept in memory for the run.
+public static class PlayerPrefs
+{
+    public static void SetInt(string key, int value)
     {
-        public static float timeScale = 1;
-        public static float time => (float)Driver.time;
-        public static float deltaTime => Driver.FrameTime * timeScale;
+        Driver.prefs[key] = value;
     }
 
-    public static class Input
+    public static int GetInt(string key)
     {
-        // Set by the host, in screen units (which are world units here).
-        public static Vector3 mousePosition { get; set; }
+        return GetInt(key, 0);
     }
 
-    // The one camera maps screen and world one to one.
-    public class Camera
+    public static int GetInt(string key, int defaultValue)
     {
-        public static Camera main { get; } = new Camera();
+        return Driver.prefs.TryGetValue(key, out int value) ? value : defaultValue;
+    }
+}
 
-        public Vector3 WorldToScreenPoint(Vector3 position) => position;
-        public Vector3 ScreenToWorldPoint(Vector3 position) => position;
+// A load is activated at the end of the first frame in which allowSceneActivation is true.
+public class AsyncOperation
+{
+    internal string scene;
+    public bool allowSceneActivation { get; set; } = true;
+}
+
+public static class Application
+{
+    public static AsyncOperation LoadLevelAsync(string name)
+    {
+        AsyncOperation load = new AsyncOperation { scene = name };
+        Driver.loads.Add(load);
+        return load;
     }
 
-    // Kept in memory for the run.
-    public static class PlayerPrefs
+    public static void Quit()
     {
-        public static void SetInt(string key, int value)
-        {
-            Driver.prefs[key] = value;
-        }
-
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
-        public static int GetInt(string key, int defaultValue)
-        {
-            return Driver.prefs.TryGetValue(key, out int value) ? value : defaultValue;
-        }
+        Driver.Output("quit");
+        Driver.Quit = true;
     }
+}
 
-    // A load is activated at the end of the first frame in which allowSceneActivation is true.
-    public class AsyncOperation
+public static class Debug
+{
+    public static void Log(object message)
     {
-        internal string scene;
-        public bool allowSceneActivation { get; set; } = true;
+        Driver.Output(message.ToString());
     }
+}
 
-    public static class Application
-    {
-        public static AsyncOperation LoadLevelAsync(string name)
-        {
-            AsyncOperation load = new AsyncOperation { scene = name };
-            Driver.loads.Add(load);
-            return load;
-        }
-
-        public static void Quit()
-        {
-            Driver.Output("quit");
-            Driver.Quit = true;
-        }
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message)
-        {
-            Driver.Output(message.ToString());
-        }
-
-        public static void LogWarning(object message)
-        {
-            Driver.Output("warning: " + message);
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public class RequireComponent : Attribute
-    {
-        public RequireComponent(Type type)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Method)]
-    public class ContextMenu : Attribute
-    {
-        public ContextMenu(string itemName)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+public class RequireComponent : Attribute
+{
+    public RequireComponent(Type type)
     {
     }
+}
+
+[AttributeUsage(AttributeTargets.Method)]
+public class ContextMenu : Attribute
+{
+    public ContextMenu(string itemName)
+    {
+    }
+}
+
+[AttributeUsage(AttributeTargets.Field)]
+public class SerializeField : Attribute
+{
 }
