@@ -52,7 +52,7 @@ public static class Commands
                 break;
             case "move" when word.Length > 2:
                 Vector3 from = Input.mousePosition, to = target.transform.position;
-                int frames = Frames(word[2]);
+                int frames = (int)Math.Round(Seconds(word[2]) / Driver.FrameTime);
                 for (int i = 1; i <= frames && !Driver.Quit; i++)
                 {
                     Input.mousePosition = from + (to - from) * ((float)i / frames);
@@ -60,13 +60,13 @@ public static class Commands
                 }
                 break;
             case "hold" when word.Length > 1:
-                Driver.Run(Frames(word[1]) * Driver.FrameTime, Drag);
+                Driver.Run(Seconds(word[1]), Drag);
                 break;
             case "release":
                 Release();
                 break;
             case "wait" when word.Length > 1:
-                Driver.Run(Frames(word[1]) * Driver.FrameTime);
+                Driver.Run(Seconds(word[1]));
                 break;
             case "list":
                 foreach (GameObject go in Driver.Objects)
@@ -86,9 +86,9 @@ public static class Commands
         }
     }
 
-    private static int Frames(string seconds)
+    private static float Seconds(string seconds)
     {
-        return (int)Math.Round(float.Parse(seconds, CultureInfo.InvariantCulture) / Driver.FrameTime);
+        return float.Parse(seconds, CultureInfo.InvariantCulture);
     }
 
     private static void Press(GameObject target)

@@ -32,7 +32,7 @@ public static class DentistScene
         Picture(bar, "timeline");
         controller.animTimeLine = bar.AddComponent<Animator>();
         Timeline timeline = bar.AddComponent<Timeline>();
-        timeline.effectFullTimeline = SpaScene.Effect("TimelineEffect", bar, true).GetComponent<ParticleSystem>();
+        timeline.effectFullTimeline = Effect("TimelineEffect", bar, true).GetComponent<ParticleSystem>();
         controller.scriptTimeLine = timeline;
 
         GameObject mouth = Make("Mouth", null, 0, 1);
@@ -78,12 +78,12 @@ public static class DentistScene
         Renderer(tip, "clevis");
         tip.AddComponent<Animator>();
         Box<BoxCollider2D>(tip, 0.3f, 0.3f);
-        clevis.particleExplosion = SpaScene.Effect("Explosion", clevis.gameObject, true).GetComponent<ParticleSystem>();
+        clevis.particleExplosion = Effect("Explosion", clevis.gameObject, true).GetComponent<ParticleSystem>();
         clevis.dentistController = controller;
         clevis.timeLine = timeline;
 
         Brush brush = Tool<Brush>(tray, "Brush", -2);
-        brush.effectFoam = SpaScene.Effect("Foam", mouth);
+        brush.effectFoam = Effect("Foam", mouth);
         GameObject head = Make("BrushHead", brush.gameObject, 0, 0.3f);
         Box<BoxCollider2D>(head, 0.3f, 0.3f);
         head.AddComponent<BrushWithTeeth>().effectFoam = brush.effectFoam;
@@ -105,7 +105,7 @@ public static class DentistScene
         cloth.timeLine = timeline;
 
         BottleWater bottle = Tool<BottleWater>(tray, "BottleWater", 4);
-        bottle.effectRain = SpaScene.Effect("Rain", bottle.gameObject, true);
+        bottle.effectRain = Effect("Rain", bottle.gameObject, true);
         bottle.posDroplets = Make("DropletPoints", null, 0, 2.5f);
         for (int i = 0; i < 5; i++)
         {

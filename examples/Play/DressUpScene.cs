@@ -47,7 +47,7 @@ public static class DressUpScene
         GameObject bar = Make("Timeline", null, 0, 4.5f);
         Picture(bar, "timeline").fillAmount = 0;
         Timeline timeline = bar.AddComponent<Timeline>();
-        timeline.effectFullTimeline = SpaScene.Effect("TimelineEffect", bar, true).GetComponent<ParticleSystem>();
+        timeline.effectFullTimeline = Effect("TimelineEffect", bar, true).GetComponent<ParticleSystem>();
         controller.timeLine = timeline;
     }
 

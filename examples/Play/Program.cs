@@ -10,7 +10,14 @@ public static class Program
         string line;
         while (!Driver.Quit && (line = Console.ReadLine()) != null)
         {
-            Commands.Run(line);
+            try
+            {
+                Commands.Run(line);
+            }
+            catch (FormatException)
+            {
+                Driver.Output("not a number in: " + line);
+            }
         }
     }
 

@@ -75,6 +75,14 @@ public static class Scenes
         return box;
     }
 
+    // A particle effect, hidden unless active.
+    public static GameObject Effect(string name, GameObject parent, bool active = false)
+    {
+        GameObject effect = Make(name, parent, 0, 0, active);
+        effect.AddComponent<ParticleSystem>();
+        return effect;
+    }
+
     // A private [SerializeField] field, set as the inspector does.
     public static void Wire(object script, string field, object value)
     {

@@ -47,7 +47,7 @@ public static class ShowScene
         thank.showController = controller;
         thank.firework = Make("Firework");
         thank.firework.AddComponent<CFX_AutodestructWhenNoChildren>();
-        GameObject sparks = SpaScene.Effect("FireworkSparks", thank.firework, true);
+        GameObject sparks = Effect("FireworkSparks", thank.firework, true);
         sparks.AddComponent<AutoDestroy>().timeDestroy = 1;
         Driver.Prefab(thank.firework);
 
@@ -81,8 +81,8 @@ public static class ShowScene
             sing.iSongs[i] = Picture(Make("Song" + i, sing.gameObject, i - 3, 3), "song-pause");
             sing.song[i] = new AudioClip { name = "song-" + i };
         }
-        sing.effectSong1 = SpaScene.Effect("SongEffect1", sing.gameObject);
-        sing.effectSong2 = SpaScene.Effect("SongEffect2", sing.gameObject);
+        sing.effectSong1 = Effect("SongEffect1", sing.gameObject);
+        sing.effectSong2 = Effect("SongEffect2", sing.gameObject);
 
         Fire fire = controller.modePlay[1].AddComponent<Fire>();
         fire.txtNumber = txtNumber;
@@ -93,15 +93,15 @@ public static class ShowScene
             Renderer(item, "item-" + (i + 1));
             Box<BoxCollider2D>(item, 1, 1);
             fire.itemToFire[i] = item.AddComponent<Animator>();
-            item.AddComponent<Item>().fires = new[] { SpaScene.Effect("Item" + (i + 1) + "Fire", item) };
+            item.AddComponent<Item>().fires = new[] { Effect("Item" + (i + 1) + "Fire", item) };
         }
         fire.hand = Hand("FireHand", fire.gameObject, fire.itemToFire[0].transform);
 
         GameObject fountain = Make("Fountain", controller.modePlay[2], 3, 0);
         Box<BoxCollider2D>(fountain, 1, 1);
         Fountain tap = fountain.AddComponent<Fountain>();
-        tap.rain1 = SpaScene.Effect("Rain1", fountain, true).GetComponent<ParticleSystem>();
-        tap.rain2 = SpaScene.Effect("Rain2", fountain, true).GetComponent<ParticleSystem>();
+        tap.rain1 = Effect("Rain1", fountain, true).GetComponent<ParticleSystem>();
+        tap.rain2 = Effect("Rain2", fountain, true).GetComponent<ParticleSystem>();
         tap.timeLine = timeline;
         tap.hand = Hand("WaterHand", fountain, fountain.transform);
 
@@ -139,7 +139,7 @@ public static class ShowScene
     // A particle effect that plays when shown and hides itself once it has played.
     private static GameObject Burst(string name, GameObject parent)
     {
-        GameObject burst = SpaScene.Effect(name, parent);
+        GameObject burst = Effect(name, parent);
         burst.AddComponent<CFX_ShurikenThreadFix>();
         burst.AddComponent<CFX_AutoDestructShuriken>().OnlyDeactivate = true;
         return burst;

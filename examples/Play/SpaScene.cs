@@ -7,7 +7,7 @@ public static class SpaScene
     public static void Build()
     {
         GameObject dragons = Make("Dragons");
-        GameObject[] dragon = Dragons(dragons, 4);
+        GameObject[] dragon = Dragons(dragons);
         foreach (GameObject one in dragon)
         {
             Box<PolygonCollider2D>(one, 3, 3);
@@ -73,7 +73,7 @@ public static class SpaScene
     }
 
     // The nine dragons, tagged and each with a box collider; the scripts show the saved one.
-    public static GameObject[] Dragons(GameObject parent, float size)
+    private static GameObject[] Dragons(GameObject parent)
     {
         GameObject[] dragon = new GameObject[DragonNames.Length];
         for (int i = 0; i < dragon.Length; i++)
@@ -81,7 +81,7 @@ public static class SpaScene
             dragon[i] = Make("Dragon" + DragonNames[i], parent, 0, 0, false);
             dragon[i].tag = "Dragon";
             Renderer(dragon[i], "dragon-" + DragonNames[i]);
-            Box<BoxCollider2D>(dragon[i], size, size);
+            Box<BoxCollider2D>(dragon[i], 4, 4);
         }
         return dragon;
     }
@@ -106,12 +106,5 @@ public static class SpaScene
         perfume.dirtyController = dirty;
         perfume.timeline = timeline;
         return perfume;
-    }
-
-    public static GameObject Effect(string name, GameObject parent, bool active = false)
-    {
-        GameObject effect = Make(name, parent, 0, 0, active);
-        effect.AddComponent<ParticleSystem>();
-        return effect;
     }
 }
