@@ -109,16 +109,16 @@ public static class Driver
         frame++;
         time += Time.deltaTime;
         // A script that a Start shows starts in the same frame.
-        List<MonoBehaviour> fresh;
-        while ((fresh = Scripts().Where(s => !s.started && Live(s)).ToList()).Count > 0)
+        Func<MonoBehaviour, bool> unstarted = s => !s.started && Live(s);
+        List<MonoBehaviour> scripts;
+        while ((scripts = Scripts()).Any(unstarted))
         {
-            foreach (MonoBehaviour script in fresh)
+            foreach (MonoBehaviour script in scripts.Where(unstarted))
             {
                 script.started = true;
                 Call(script, "Start");
             }
         }
-        List<MonoBehaviour> scripts = Scripts();
         Physics2D.Step();
         input?.Invoke();
         foreach (MonoBehaviour script in scripts)
@@ -128,7 +128,8 @@ public static class Driver
                 Call(script, "Update");
             }
         }
-        foreach (MonoBehaviour script in Scripts())
+        // A routine started in this frame is not due yet, so the scripts already listed are all to resume.
+        foreach (MonoBehaviour script in scripts)
         {
             foreach (Routine routine in script.routines.ToList())
             {
