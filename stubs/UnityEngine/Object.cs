@@ -94,7 +94,7 @@ public sealed class GameObject : Object
     // Like Unity's default, inactive objects and their children are left out.
     public T[] GetComponentsInChildren<T>()
     {
-        return Driver.Tree(this).Where(g => g.activeSelf).SelectMany(g => g.components.OfType<T>()).ToArray();
+        return Driver.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
     }
 
     public static GameObject FindGameObjectWithTag(string tag)
