@@ -101,19 +101,25 @@ public static class Physics2D
     // The ray is taken as a point: the first collider on the mask's layers that holds the origin.
     public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
     {
-        return new RaycastHit2D { collider = Colliders().FirstOrDefault(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.Contains(origin)) };
+        return new RaycastHit2D { collider = Colliders(Active()).FirstOrDefault(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.Contains(origin)) };
     }
 
-    private static List<Collider2D> Colliders()
+    private static List<GameObject> Active()
     {
-        return Driver.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();
+        return Driver.Objects.Where(g => g.activeInHierarchy).ToList();
+    }
+
+    private static List<Collider2D> Colliders(List<GameObject> active)
+    {
+        return active.SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();
     }
 
     // Moves the bodies, then sends enter, stay and exit to both objects of each pair touching a trigger.
     internal static void Step()
     {
-        List<Collider2D> colliders = Colliders();
-        foreach (Rigidbody2D body in Driver.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList())
+        List<GameObject> active = Active();
+        List<Collider2D> colliders = Colliders(active);
+        foreach (Rigidbody2D body in active.SelectMany(g => g.GetComponents<Rigidbody2D>()))
         {
             body.Step(colliders);
         }
