@@ -37,6 +37,7 @@ public class DragonShow : MonoBehaviour {
 		// Puts the dragon back where it started and turns gravity off so it stays there.
 		tranDragon.position = posStartDragon;
 		rigidDragon.gravityScale = 0;
+		rigidDragon.velocity = Vector2.zero;
 	}
 
 	public void PrepareJump() {
@@ -86,8 +87,8 @@ public class DragonShow : MonoBehaviour {
 		typeActDragon = TypeActDragon.Idle;
 		directionFace = DirectionDragon.Left;
 
-		// Handlers are added here and never removed, so the static delegates keep pointing at this
-		// object after it is destroyed.
+		// Handlers are added here and removed in OnDestroy, so the static delegates never keep a
+		// destroyed dragon.
 		ManagerDelegate.jump += StartJump;
 		ManagerDelegate.stopJump += StopJump;
         ManagerDelegate.fire += Fire;
@@ -101,6 +102,15 @@ public class DragonShow : MonoBehaviour {
 		flamethrowerFire.transform.position = jaw.position;
 	}
 	
+	void OnDestroy() {
+		ManagerDelegate.jump -= StartJump;
+		ManagerDelegate.stopJump -= StopJump;
+		ManagerDelegate.fire -= Fire;
+		ManagerDelegate.blowingWater -= Water;
+		ManagerDelegate.startSing -= StartSing;
+		ManagerDelegate.stopSing -= StopSing;
+	}
+
 	// Update is called once per frame
 	void Update () {
 		if (typeActDragon == TypeActDragon.Running) {

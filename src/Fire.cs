@@ -33,8 +33,8 @@ public class Fire : MonoBehaviour {
 		if (itemCurrent < itemToFire.Length) {
 			itemToFire [itemCurrent].Play ("In");   
 		}
-		// Can reach Length + 1, so later calls only play "Out" on items already gone.
-		if (itemCurrent <= itemToFire.Length) {
+		// Stops at Length, so later calls only play "Out" on the last item, already gone.
+		if (itemCurrent < itemToFire.Length) {
 			itemCurrent++;
 		}
         

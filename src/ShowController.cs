@@ -17,7 +17,7 @@ public class ShowController : MonoBehaviour {
 
 	public Image[] iItemChoose;
 	/// <summary>
-	/// Static, so it keeps its count across scene loads.
+	/// Static, so the number and timeline scripts can read it; each visit counts from 0.
 	/// </summary>
 	public static int numberModeChoose = 0;
 	public GameObject[] modePlay;
@@ -43,6 +43,7 @@ public class ShowController : MonoBehaviour {
     // Use this for initialization
     void Start () {
 		managerData = ManagerData.Instance;
+		numberModeChoose = 0;
 		int typeDragon = managerData.GetDragonSelected ();
 
         groupDragon[typeDragon].SetActive(true);
@@ -72,6 +73,12 @@ public class ShowController : MonoBehaviour {
 	/// and 6 in dress up.
 	/// </summary>
 	void ChangeItem(Body body, int itemChoose) {
+        // A part not chosen in dress up reads -1 and stays hidden.
+        if (itemChoose == -1)
+        {
+            return;
+        }
+
         Sprite[] sprite = new Sprite[2];
 
         switch (body)

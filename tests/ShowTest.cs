@@ -8,7 +8,6 @@ public class ShowTest : EngineTest
     public ShowTest()
     {
         // The game's statics live as long as the app: each test is a new run.
-        ShowController.numberModeChoose = 0;
         CircleFire.canJump = false;
         ManagerDelegate.fire = null;
         ManagerDelegate.jump = null;
@@ -75,6 +74,7 @@ public class ShowTest : EngineTest
             Do("tap Item" + i, "wait 1.6");
         }
         Assert.Equal("5/5", Find<Text>("Number").text);
+        Do("call Fire ChangeItem");
         Assert.True(Find("Thanks").activeSelf);
         Assert.NotNull(Find("Firework(Clone)"));
         Do("wait 4");
@@ -131,7 +131,7 @@ public class ShowTest : EngineTest
     }
 
     [Fact]
-    public void AfterTheDressUpAndFourModesHomeLoads()
+    public void AfterTheDressUpAndFourModesHomeLoadsAndANewVisitCountsAfresh()
     {
         ManagerData.Instance.SetDragonSelected(TypeDragonSelected.Violet);
         Program.Start("Menu");
@@ -164,6 +164,15 @@ public class ShowTest : EngineTest
         Do("wait 6.2");
         Assert.Equal((int)TypePlay.Home, Driver.Prefs["TypePlay"]);
         Assert.Equal("scene Home", lines.Last());
+
+        // A new visit counts its modes afresh.
+        Do("call Home Show", "wait 2.2", "call Show Water");
+        for (int i = 0; i < 15; i++)
+        {
+            Do("tap Fountain");
+        }
+        Do("wait 6");
+        Assert.Equal("In", Find<Animator>("ChooseMode").state);
     }
 
     [Fact]
@@ -174,6 +183,27 @@ public class ShowTest : EngineTest
         Assert.Equal("1/5", Find<Text>("Number").text);
         Do("wait 2", "tap Circle");
         Assert.Equal("2/5", Find<Text>("Number").text);
+    }
+
+    [Fact]
+    public void StopJumpInMidAirPutsTheDragonBackToStay()
+    {
+        OpenShow();
+        Do("call Show Jump", "wait 3.1", "tap Circle", "wait 0.3", "call Show DiableModePlay", "wait 1");
+        Assert.Equal(new Vector3(0, -1.9f, 0), Find("DragonYellow").transform.position);
+    }
+
+    [Fact]
+    public void ShowWorksBeforeAnyDressUpAndOnASecondVisit()
+    {
+        Program.Start("Home");
+        Do("call Home Show", "wait 2.1");
+        Assert.False(Find("DragonYellowAnklet").activeSelf);
+
+        Do("call Show Back", "wait 0.6", "call Home Show", "wait 2.2");
+        Assert.Single(ManagerDelegate.fire.GetInvocationList());
+        Do("call Show Fire", "tap Item1", "wait 0.6");
+        Assert.True(Find("DragonYellowFlame").activeSelf);
     }
 
     [Fact]

@@ -260,8 +260,7 @@ public static class Driver
                 g.destroyed = true;
                 foreach (Component c in g.components)
                 {
-                    c.destroyed = true;
-                    (c as MonoBehaviour)?.routines.Clear();
+                    Doom(c);
                 }
             }
             if (go.transform.parent != null)
@@ -272,9 +271,22 @@ public static class Driver
         }
         else if (obj is Component c)
         {
-            c.destroyed = true;
+            Doom(c);
             c.gameObject.components.Remove(c);
-            (c as MonoBehaviour)?.routines.Clear();
+        }
+    }
+
+    // A script that has started is sent OnDestroy.
+    private static void Doom(Component c)
+    {
+        c.destroyed = true;
+        if (c is MonoBehaviour script)
+        {
+            script.routines.Clear();
+            if (script.started)
+            {
+                Call(script, "OnDestroy");
+            }
         }
     }
 
