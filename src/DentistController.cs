@@ -130,7 +130,9 @@ public class DentistController : MonoBehaviour {
         bg2.SetActive(false);
         // Stops the Pain loop, which checks the flag only after its next wait.
         isPain = false;
-        audios[3].Play();
+        if (managerMusic.GetSound()) {
+            audios[3].Play();
+        }
         wellDone.SetActive(true);
         StartCoroutine(LoadSence.GetInstance().LoadSynSence("Home", 4f));
         MyAdvertisement.ShowFullNormal();
@@ -143,7 +145,9 @@ public class DentistController : MonoBehaviour {
         while (isPain) {
             // A cry plays every one to three seconds while the pet is in pain.
             yield return new WaitForSeconds(Random.Range(1f, 3f));
-            audios[1].Play();
+            if (managerMusic.GetSound()) {
+                audios[1].Play();
+            }
         }
     }
 

@@ -55,6 +55,15 @@ public class DentistTest : EngineTest
     }
 
     [Fact]
+    public void NoCryWithTheSoundOff()
+    {
+        ManagerMusic.Instance.SetSound(false);
+        Program.Start("Dentist");
+        Do("call Dentist Skip", "wait 6");
+        Assert.False(Find("Dentist").GetComponents<AudioSource>()[1].isPlaying);
+    }
+
+    [Fact]
     public void CottonOffADecayToothCountsNothing()
     {
         Program.Start("Dentist");
