@@ -84,6 +84,7 @@ public class BasketsCotton : MonoBehaviour, ISetUpFlicker
             }
             else
             {
+                goBack = false;
                 tranCotton.gameObject.SetActive(true);
                 tranCotton.position = posCurrent;
             }

@@ -158,6 +158,11 @@ public class Blanket : MonoBehaviour, ISetUpFlicker
 
     private void OnTriggerExit2D(Collider2D other)
     {
+        if (other.gameObject.tag == "Dragon")
+        {
+            isCollider = false;
+        }
+
         if (other.gameObject.tag == "Dragon" && managerMusic.GetSound())
         {
             audios[1].Stop();

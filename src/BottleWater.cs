@@ -70,9 +70,15 @@ public class BottleWater : MonoBehaviour, ISetUpFlicker
 
             draging = true;
 
-            StartCoroutine(SpawnWater());
-            // Only one squeeze loop may run; a still-running one from an earlier press is stopped
-            // first.
+            // Only one droplet loop and one squeeze loop may run; still-running ones from an
+            // earlier press are stopped first.
+            if (spawnWater != null)
+            {
+                StopCoroutine(spawnWater);
+            }
+
+            spawnWater = SpawnWater();
+            StartCoroutine(spawnWater);
             if (changeSpriteBottle != null)
             {
                 StopCoroutine(changeSpriteBottle);
@@ -164,6 +170,7 @@ public class BottleWater : MonoBehaviour, ISetUpFlicker
         }
     }
 
+    private IEnumerator spawnWater;
     /// <summary>
     /// Droplets spawn every 1.5 s at the holder's children in turn; index 0 is skipped after the
     /// first pass because the counter wraps to 0 and then increments to 1.

@@ -84,7 +84,8 @@ public class ChooseDragon : MonoBehaviour
     private IEnumerator SpawnDragon(GameObject dragonSpawn)
     {
         yield return new WaitForSeconds(0.15f);
-        dragonSpawn.SetActive(true);
+        // A quicker second tap has moved on, so only the current dragon is shown.
+        dragonSpawn.SetActive(dragonSpawn == dragon[dragonCurrent]);
 
         if (managerMusic.GetSound())
         {

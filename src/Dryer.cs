@@ -218,6 +218,7 @@ public class Dryer : MonoBehaviour, ISetUpFlicker
     {
         if (other.gameObject.tag == "Dragon")
         {
+            isCollider = false;
             isTouchDragon = false;
             effectR_To_L.SetActive(false);
             effectL_To_R.SetActive(false);

@@ -38,11 +38,13 @@ public class Fountain : MonoBehaviour {
         yield return new WaitForSeconds(0.3f);
         rain1.Play();
         touchCurrent++;
+        // This tap's count: a quick next tap raises touchCurrent before the check below.
+        int touchThis = touchCurrent;
         timeLine.MinusTime(touchCurrent, ConstantShow.NUMBER_TOUCH_FOUNTAIN);
         yield return new WaitForSeconds(0.5f);
         rain2.Play();
 
-        if (touchCurrent == 1)
+        if (touchThis == 1)
         {
             hand.DisableGameobject();
         }

@@ -139,6 +139,7 @@ public class Perfume : MonoBehaviour, ISetUpFlicker {
     }
     void OnTriggerExit2D(Collider2D other) {
         if (other.gameObject.tag == "Dragon") {
+            isCollider = false;
             if (managerMusic.GetSound()) {
                 audios[1].Stop();
             }

@@ -30,6 +30,9 @@ public class RotateChoose : MonoBehaviour {
 
     public void TriggerPlaySound()
     {
-        audioAppear.Play();
+        if (ManagerMusic.Instance.GetSound())
+        {
+            audioAppear.Play();
+        }
     }
 }

@@ -83,7 +83,10 @@ public class Setting : MonoBehaviour
         {
             btnMusic.image.sprite = musicOn;
 
-            audios[1].Play();
+            if (managerMusic.GetSound())
+            {
+                audios[1].Play();
+            }
             audioBg.Play();
         }
         else
