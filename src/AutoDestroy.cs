@@ -7,10 +7,10 @@ public class AutoDestroy : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start () {
-        StartCoroutine(Diable());
+        StartCoroutine(WaitToDestroy());
 	}
 
-    IEnumerator Diable(){
+    IEnumerator WaitToDestroy(){
         // The delay is in whole seconds because timeDestroy is an int.
         yield return new WaitForSeconds(timeDestroy);
         Destroy(gameObject);

@@ -8,8 +8,8 @@ using UnityEngine;
 /// </summary>
 public class BasketsCotton : MonoBehaviour, ISetUpFlicker
 {
-    private Transform tranBasketsContton;
-    private SpriteRenderer spriteBasketContton;
+    private Transform tranBasketsCotton;
+    private SpriteRenderer spriteBasketCotton;
     private Transform parent;
 
     public GameObject preCotton;
@@ -36,10 +36,10 @@ public class BasketsCotton : MonoBehaviour, ISetUpFlicker
     // Start is called before the first frame update
     void Start()
     {
-        tranBasketsContton = gameObject.transform;
-        spriteBasketContton = gameObject.GetComponent<SpriteRenderer>();
+        tranBasketsCotton = gameObject.transform;
+        spriteBasketCotton = gameObject.GetComponent<SpriteRenderer>();
 
-        parent = tranBasketsContton.parent;
+        parent = tranBasketsCotton.parent;
 
         managerMusic = ManagerMusic.Instance;
         audios = gameObject.GetComponents<AudioSource>();
@@ -66,8 +66,8 @@ public class BasketsCotton : MonoBehaviour, ISetUpFlicker
                 isFirstMouseDown = true;
                 // The parent is cached in Start, so SetParentForItem can restore it after the task
                 // ends.
-                tranBasketsContton.parent.GetComponent<Animator>().Play("DisAppear");
-                tranBasketsContton.parent = null;
+                tranBasketsCotton.parent.GetComponent<Animator>().Play("DisAppear");
+                tranBasketsCotton.parent = null;
             }
             
             // Keeps the basket's depth so the mouse-to-world conversions below land on the same
@@ -147,7 +147,7 @@ public class BasketsCotton : MonoBehaviour, ISetUpFlicker
     private IEnumerator SetParentForItem()
     {
         yield return new WaitForSeconds(1f);
-        tranBasketsContton.parent = parent;
+        tranBasketsCotton.parent = parent;
     }
 
     /// <summary>
@@ -156,7 +156,7 @@ public class BasketsCotton : MonoBehaviour, ISetUpFlicker
     /// </summary>
     private IEnumerator BlurTeethDecay(Transform tranCotton, GameObject decay)
     {
-        SpriteRenderer spriteContton = tranCotton.GetComponent<SpriteRenderer>();
+        SpriteRenderer spriteCotton = tranCotton.GetComponent<SpriteRenderer>();
         SpriteRenderer spriteDecay = decay.GetComponent<SpriteRenderer>();
 
        if(managerMusic.GetSound())
@@ -170,7 +170,7 @@ public class BasketsCotton : MonoBehaviour, ISetUpFlicker
         {
             alphaCurrent -= 0.01f;
 
-            spriteContton.color = new Color(1, 1, 1, alphaCurrent);
+            spriteCotton.color = new Color(1, 1, 1, alphaCurrent);
             spriteDecay.color = new Color(1, 1, 1, alphaCurrent);
 
             yield return new WaitForSeconds(0.05f);
@@ -189,11 +189,11 @@ public class BasketsCotton : MonoBehaviour, ISetUpFlicker
             return;
         }
 
-        if (Vector3.Distance(tranCotton.position, tranBasketsContton.position) > 0.1f)
+        if (Vector3.Distance(tranCotton.position, tranBasketsCotton.position) > 0.1f)
         {
             // The step grows with Time.time, not deltaTime, so the return is faster the longer the
             // game has run.
-            tranCotton.position = Vector3.MoveTowards(tranCotton.position, tranBasketsContton.position, Time.time / 100f);
+            tranCotton.position = Vector3.MoveTowards(tranCotton.position, tranBasketsCotton.position, Time.time / 100f);
         }
         else
         {
@@ -223,11 +223,11 @@ public class BasketsCotton : MonoBehaviour, ISetUpFlicker
 
         while (isFlicker)
         {
-            spriteBasketContton.color = normal;
+            spriteBasketCotton.color = normal;
             yield return new WaitForSeconds(0.15f);
-            spriteBasketContton.color = blur;
+            spriteBasketCotton.color = blur;
             yield return new WaitForSeconds(0.15f);
-            spriteBasketContton.color = normal;
+            spriteBasketCotton.color = normal;
         }
     }
 }

@@ -17,7 +17,7 @@ public class BottleWater : MonoBehaviour, ISetUpFlicker
     private Vector3 screenPoint, offset;
 
     public GameObject effectRain;
-    private ParticleSystem particalRain;
+    private ParticleSystem particleRain;
     public GameObject effectDroplets;
     public GameObject posDroplets;
     private int posCurrent;
@@ -41,7 +41,7 @@ public class BottleWater : MonoBehaviour, ISetUpFlicker
     {
         tranBottleWater = gameObject.transform;
         spriteBottleWater = gameObject.GetComponent<SpriteRenderer>();
-        particalRain = effectRain.GetComponent<ParticleSystem>();
+        particleRain = effectRain.GetComponent<ParticleSystem>();
         parent = tranBottleWater.parent;
         // The home point sits 0.2 units above the start; Update snaps to it on return.
         posStart = tranBottleWater.position + new Vector3(0f, 0.2f, 0f);
@@ -116,7 +116,7 @@ public class BottleWater : MonoBehaviour, ISetUpFlicker
                 canDrag = false;
                 draging = false;
                 isGoHome = true;
-                particalRain.Stop();
+                particleRain.Stop();
             }
         }
     }
@@ -163,7 +163,7 @@ public class BottleWater : MonoBehaviour, ISetUpFlicker
             }
 
             spriteBottleWater.sprite = spriteBottleConfined;
-            particalRain.Play();
+            particleRain.Play();
             yield return new WaitForSeconds(0.05f);
             spriteBottleWater.sprite = spriteBottleNormal;
             yield return new WaitForSeconds(1.2f);

@@ -15,7 +15,7 @@ public class DentistController : MonoBehaviour {
     private Transform clevis;
     private Transform brush;
     private Transform basketCotton;
-    private Transform sweathCloth;
+    private Transform sweatCloth;
     private Transform bottleWater;
     public Animator animTimeLine;
     public Timeline scriptTimeLine;
@@ -31,7 +31,7 @@ public class DentistController : MonoBehaviour {
         clevis = tranTray.GetChild(0);
         brush = tranTray.GetChild(1);
         basketCotton = tranTray.GetChild(2);
-        sweathCloth = tranTray.GetChild(3);
+        sweatCloth = tranTray.GetChild(3);
         bottleWater = tranTray.GetChild(4);
         managerMusic = ManagerMusic.Instance;
         // The sources are 0 skip, 1 pain cry, 2 tool jump, and 3 well done.
@@ -84,7 +84,7 @@ public class DentistController : MonoBehaviour {
                 // Canvastop children are the per-tool guides, which the tool steps switch on.
                 canvastop.GetChild(1).gameObject.SetActive(true);
                 animTray.Play("Appear");
-                Change(sweathCloth.GetComponent<ISetUpFlicker>());
+                Change(sweatCloth.GetComponent<ISetUpFlicker>());
                 break;
             case 2:
                 canvastop.GetChild(0).gameObject.SetActive(true);

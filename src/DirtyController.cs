@@ -6,7 +6,7 @@ public class DirtyController : MonoBehaviour
     private SpriteRenderer[] spriteDirties;
     private int levelDirty;
 
-    private bool isEndBlurOther;
+    private bool isBlurOther;
 
     // Use this for initialization
     void Start()
@@ -56,7 +56,7 @@ public class DirtyController : MonoBehaviour
 
     public void BlurSoapEnd()
     {
-        isEndBlurOther = false;
+        isBlurOther = false;
     }
 
     public void BlurShowerGel()
@@ -71,8 +71,8 @@ public class DirtyController : MonoBehaviour
     private IEnumerator I_BlurOther(float timeOperation)
     {
         // Starting a second run before the first ends gives two loops and twice the fade rate.
-        isEndBlurOther = true;
-        while (isEndBlurOther)
+        isBlurOther = true;
+        while (isBlurOther)
         {
             yield return new WaitForSeconds(timeOperation / 51f);
             levelDirty--;
