@@ -78,7 +78,7 @@ public class BasketsCotton : MonoBehaviour, ISetUpFlicker
 
             if (tranCotton == null)
             {
-                GameObject cotton = Instantiate(preCotton, posCurrent, Quaternion.identity) as GameObject;
+                GameObject cotton = Instantiate(preCotton, posCurrent, Quaternion.identity);
 
                 tranCotton = cotton.transform;
             }

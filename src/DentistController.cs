@@ -50,8 +50,8 @@ public class DentistController : MonoBehaviour {
         // 0.83 s matches the fade-panel wait also used in End.
         yield return new WaitForSeconds(0.83f);
         bg1.transform.GetChild(0).gameObject.SetActive(false);
-        bg1.gameObject.SetActive(false);
-        bg2.gameObject.SetActive(true);
+        bg1.SetActive(false);
+        bg2.SetActive(true);
         // Hides the intro content under this object.
         gameObject.transform.GetChild(0).gameObject.SetActive(false);
         StartCoroutine(JumpItemDentist());

@@ -142,19 +142,19 @@ public class DressUpController : MonoBehaviour {
 
 		Sprite[] sprite = new Sprite[2];
 
-		// Parts 1 and 6 take two sprites per item, stored side by side: content id 3 uses sprites
+		// Hair and Swing take two sprites per item, stored side by side: content id 3 uses sprites
 		// 6 and 7.
-		if (itemChoose == 1 || itemChoose == 6)
+		if ((Body)itemChoose == Body.Hair || (Body)itemChoose == Body.Swing)
 		{
-			sprite[0] = listBank.GetItemDragon((Body)itemChoose, (listBox[indexListBox].getCurrentContentID() * 2));
-			sprite[1] = listBank.GetItemDragon((Body)itemChoose, (listBox[indexListBox].getCurrentContentID() * 2) + 1);
+			sprite[0] = listBank.GetItemDragon((Body)itemChoose, listBox[indexListBox].getCurrentContentID() * 2);
+			sprite[1] = listBank.GetItemDragon((Body)itemChoose, listBox[indexListBox].getCurrentContentID() * 2 + 1);
 		}
-		else sprite[0] = listBank.GetItemDragon((Body)itemChoose, (listBox[indexListBox].getCurrentContentID()));
+		else sprite[0] = listBank.GetItemDragon((Body)itemChoose, listBox[indexListBox].getCurrentContentID());
 		managerDragon.EnableItem ((Body)itemChoose);
 		managerDragon.ChangeItem((Body)itemChoose, sprite);
 		// Only the content id is stored, not the sprite index, so the show scene doubles it again
 		// for two-sprite parts.
-		managerData.SetDressUp((Body)itemChoose, (listBox[indexListBox].getCurrentContentID()));
+		managerData.SetDressUp((Body)itemChoose, listBox[indexListBox].getCurrentContentID());
 
 		int numberSetUp = managerData.GetNumberSetUpDressUp ();
 		timeLine.MinusTime (numberSetUp, numberBody);

@@ -28,12 +28,12 @@ public class ManagerData
 
 	public void SetTypePlay(TypePlay typePlay)
 	{
-		PlayerPrefs.SetInt ("TypePlay", ((int)typePlay));
+		PlayerPrefs.SetInt ("TypePlay", (int)typePlay);
 	}
 
 	public void SetDragonSelected(TypeDragonSelected typeDragonSelected)
 	{
-		PlayerPrefs.SetInt ("TypeDragonSelected", ((int)typeDragonSelected));
+		PlayerPrefs.SetInt ("TypeDragonSelected", (int)typeDragonSelected);
 	}
 
 	public int GetTypePlay()
@@ -65,8 +65,7 @@ public class ManagerData
 	{
 		int count = 0;
 		for (var i = 0; i < System.Enum.GetValues(typeof(Body)).Length; i++) {
-			int index =  GetDressUp ((Body)i);
-			if (index != -1) {
+			if (GetDressUp ((Body)i) != -1) {
 				count++;
 			}
 		}

@@ -69,8 +69,8 @@ public class ShowController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// itemChoose is the saved content id; hair and swing store two sprites per item, like parts 1
-	/// and 6 in dress up.
+	/// itemChoose is the saved content id; hair and swing store two sprites per item, as in dress
+	/// up.
 	/// </summary>
 	void ChangeItem(Body body, int itemChoose) {
         // A part not chosen in dress up reads -1 and stays hidden.

@@ -28,7 +28,7 @@ public class Timeline : MonoBehaviour
             return;
         }
 
-        iTimeline.fillAmount = (timeCurrent / timeMax);
+        iTimeline.fillAmount = timeCurrent / timeMax;
 
         // Exact comparison: the fill must reach exactly 1, as the integer ratios here do at the
         // last step.

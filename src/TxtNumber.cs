@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class TxtNumber : MonoBehaviour {
-    // Fields
     Text txtNumber;
 
     Animator animNumber;
@@ -12,7 +11,6 @@ public class TxtNumber : MonoBehaviour {
     public Animator animChooseMode;
 
     public GameObject thanks;
-    // Methods
     void Start() {
         txtNumber = this.gameObject.GetComponent<Text>();
         animNumber = txtNumber.GetComponent<Animator>();
@@ -50,7 +48,7 @@ public class TxtNumber : MonoBehaviour {
             animNumber = txtNumber.GetComponent<Animator>();
         }
 
-        txtNumber.text = $"{0}/{numberMax}";
+        txtNumber.text = $"0/{numberMax}";
     }
     public void DisableGameobject() {
         this.gameObject.SetActive(false);
