@@ -137,7 +137,7 @@ public class Clevis : MonoBehaviour, ISetUpFlicker
     }
 
     /// <summary>
-    /// Sound hooks for the second audio source, likely called from animation events.
+    /// Sound hooks for the second audio source; TeethYellow calls them while a tooth is scraped.
     /// </summary>
     public void PlayMusic()
     {
